@@ -18,13 +18,13 @@ public class WaitOnPoint : MonoBehaviour
 	
 	
 	
-	void OnColliderEnter (Collider other)
+	void OnTriggerEnter (Collider other)
 	{
 		Debug.Log(other.transform.root.gameObject.name);
 		Debug.Log("OnTrigger  Enter");
 	}
 	
-	void OnColliderExit (Collider other)
+	void OnTriggerExit (Collider other)
 	{
 		Debug.Log(other.transform.root.gameObject.name);
 		Debug.Log("OnTrigger  Exit");
@@ -32,7 +32,7 @@ public class WaitOnPoint : MonoBehaviour
 		npcAi.pickNextDestDist = 0;
 	}
 
-	void OnColliderStay (Collider other)
+	void OnTriggerStay (Collider other)
 	{
 		Debug.Log(other.transform.root.gameObject.name);
 		Debug.Log("OnTrigger  Stay");
