@@ -42,13 +42,13 @@ public static class Host
         var shown = new StringBuilder();
         switch (words[0])
         {
-            // A scene loaded on the way is shown as it starts.
+            // A scene loaded on the way is shown once it has started.
             case "wait":
                 for (int i = (int)Math.Round(double.Parse(rest, CultureInfo.InvariantCulture) * 30); i > 0; i--)
                 {
                     var scene = SceneManager.GetActiveScene().name;
                     Engine.Frame();
-                    if (scene != SceneManager.GetActiveScene().name) shown.Append(Screen());
+                    if (scene != SceneManager.GetActiveScene().name && --i > 0) { Engine.Frame(); shown.Append(Screen()); }
                 }
                 break;
             case "select": EventSystem.current.SetSelectedGameObject(Find(rest)); break;

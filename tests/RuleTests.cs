@@ -46,7 +46,7 @@ public class RuleTests
     [Fact]
     public void No_weapons_mode_starts_empty_handed()
     {
-        var gm = Play("05", () => PlayerPrefs.SetInt(StaticKey.Product_ShootGun, 1));
+        var gm = Play("05");
         Assert.False(Weapon(gm.m4).haveWeapon);
         Assert.Equal(0, Slots.firstWeapon);
         Assert.Same(Weapon(gm.player.transform.Find("FPS Weapons").GetChild(0).gameObject), Slots.CurrentWeaponBehaviorComponent);
