@@ -79,15 +79,17 @@ namespace UnityEngine
         public static GameObject Find(string name) => Engine.all.Find(g => g.name == name && g.activeInHierarchy);
 
         public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            if (!Engine.SendAll(this, method, value) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + method + " has no receiver!");
-        }
+            => Received(Engine.SendAll(this, method, value), method, options);
 
         public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool got = false;
             for (var t = transform; !(t is null); t = t.parent) got |= Engine.SendAll(t.gameObject, method, value);
+            Received(got, method, options);
+        }
+
+        static void Received(bool got, string method, SendMessageOptions options)
+        {
             if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
         }
     }
