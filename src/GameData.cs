@@ -8,11 +8,10 @@ public class GameData : MonoBehaviour
 
     void Awake()
     {
-        // A second GameData destroys only the component on the first instance, not its GameObject,
-        // and the newcomer never becomes the instance.
+        // A second GameData destroys its own component, so the first one stays the instance.
         if (instance != null)
         {
-            Destroy(instance);
+            Destroy(this);
         }
         else
         {

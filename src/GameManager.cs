@@ -240,8 +240,7 @@ public class GameManager : MonoBehaviour
             audio.Play();
             yield return new WaitForSeconds(0.05f);
         }
-        // Also stops every other coroutine on this manager, not only the typing one.
-        StopAllCoroutines();
+        StopCoroutine(printTextCoroutine);
     }
     public void ObjectiveContinue()
     {
@@ -253,7 +252,7 @@ public class GameManager : MonoBehaviour
     {
         levelObjective.gameObject.SetActive(true);
         string levelDecarationText = GameData.instance.getSelectedLevelInformation(System.Convert.ToInt32(levelNo) - 1).getLevelDescription();
-        StopAllCoroutines();
+        StopCoroutine(printTextCoroutine);
         printTextCoroutine = StartCoroutine(typeMyMessage(levelDecarationText));
     }
     void Update()
@@ -419,11 +418,11 @@ public class GameManager : MonoBehaviour
         gameUi.gameObject.SetActive(false);
         PlayerUiDisable();
         int nextLevelUnlock = System.Convert.ToInt32(levelNo);
-        // Progress is saved only when a further level exists; the stored value is the number of
-        // the level just completed.
+        // Progress is saved only when a further level exists; the stored value is the highest
+        // level completed so far.
         if (nextLevelUnlock + 1 <= allLevels.gameObject.transform.childCount)
         {
-            PlayerPrefs.SetInt(StaticKey.LevelCompleteByUser, System.Convert.ToInt32(levelNo));
+            PlayerPrefs.SetInt(StaticKey.LevelCompleteByUser, Mathf.Max(System.Convert.ToInt32(levelNo), PlayerPrefs.GetInt(StaticKey.LevelCompleteByUser, 0)));
         }
         levelCompleteScreen.gameObject.SetActive(true);
     }

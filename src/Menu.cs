@@ -250,7 +250,7 @@ public class Menu : MonoBehaviour {
 			audio.Play();
 			yield return new WaitForSeconds(0.05f);
 		}
-		StopAllCoroutines();
+		StopCoroutine(printTextCoroutine);
 	}  
 	public void MoreGame()
 	{

@@ -39,8 +39,8 @@ public class MyButtonClick : MonoBehaviour
             Constant.instance.videoRewarded.AddListener(()=>
             {
            
-                    // The count starts at 0 when the key is unset.
-                    PlayerPrefs.SetInt(StaticKey.LevelCompleteByUser, PlayerPrefs.GetInt(StaticKey.LevelCompleteByUser, 0) + 1);//设置玩家通关数
+                    // The count starts at 0 when the key is unset and stops where the last level is unlocked.
+                    PlayerPrefs.SetInt(StaticKey.LevelCompleteByUser, Mathf.Min(PlayerPrefs.GetInt(StaticKey.LevelCompleteByUser, 0) + 1, Menu.instance.levelScreenContent.transform.childCount - 1));//设置玩家通关数
                     GameObject.Find("Menu").GetComponent<Menu>().UnlockLevelInLevelMenu();//解锁关卡
               
 

@@ -175,6 +175,10 @@ public class JobTests
         Assert.Contains("Constant.exit()\n", printed);
         Assert.Contains("Constant.jumpGame()\n", printed);
         Assert.Contains("Constant.clickYS()\n", printed);
+        PlayerPrefs.SetInt(StaticKey.LevelCompleteByUser, 4);
+        Constant.instance.videoRewarded.Invoke();
+        Assert.Equal(4, PlayerPrefs.GetInt(StaticKey.LevelCompleteByUser));
+        Assert.All(Unlocked, Assert.True);
     }
 
     [Fact]
@@ -274,8 +278,7 @@ public class JobTests
     public void Reaching_the_escape_point_completes_the_level_and_next_loads_the_next()
     {
         var gm = Play("03");
-        Do("wait 1"); // the briefing's end stops every coroutine of the manager: let it finish first
-        Do("touch FPS Player EscapePoint(Clone)");
+        Do("touch FPS Player EscapePoint(Clone)"); // while the briefing still types
         Assert.True(gm.lvlcompletesound.activeSelf);
         Assert.False(gm.bgsound.activeSelf);
         Do("wait 1.8");
@@ -300,6 +303,7 @@ public class JobTests
         Do("GameManager LevelFaild");
         Assert.True(gm.lvlfailedsound.activeSelf);
         Assert.False(gm.bgsound.activeSelf);
+        Do("GameManager ShowObjective");
         Do("wait 2.1");
         Assert.True(gm.levelFaildScreen.activeSelf);
         Do("GameManager LevelRestart");
@@ -400,6 +404,7 @@ public class JobTests
         Play("01");
         Do("GameManager GoToMainMenu");
         Do("wait 0.1");
+        Assert.True(GameData.instance);
         PlayerPrefs.SetString(StaticKey.LevelToPlay, "04");
         Do("Menu StartGame");
         Do("wait 1.5");

@@ -61,6 +61,16 @@ public class RuleTests
     }
 
     [Fact]
+    public void Replaying_an_earlier_level_keeps_later_progress()
+    {
+        var gm = Play("03", () => PlayerPrefs.SetInt(StaticKey.LevelCompleteByUser, 4));
+        Do("touch FPS Player EscapePoint(Clone)");
+        Do("wait 2.1");
+        Assert.True(gm.levelCompleteScreen.activeSelf);
+        Assert.Equal(4, PlayerPrefs.GetInt(StaticKey.LevelCompleteByUser));
+    }
+
+    [Fact]
     public void Last_level_saves_no_progress_and_replays_on_next()
     {
         var gm = Play("05");
