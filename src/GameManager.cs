@@ -181,8 +181,8 @@ public class GameManager : MonoBehaviour
             int randomEnemies = Random.Range(0, 6);
             // Each spawn-point child is only a marker; the enemy is a new instance at its position
             // and rotation, tracked for later cleanup.
-            GameObject enemymy = (Instantiate(enemyRefrance[randomEnemies], allLevels.gameObject.transform.GetChild(System.Convert.ToInt32(levelNo) - 1).gameObject.transform.Find("Enemies").gameObject.transform.GetChild(i).gameObject.transform.position, allLevels.gameObject.transform.GetChild(System.Convert.ToInt32(levelNo) - 1).gameObject.transform.Find("Enemies").gameObject.transform.GetChild(i).gameObject.transform.rotation) as GameObject);
-            levelResources.Add(enemymy);
+            GameObject enemy = Instantiate(enemyRefrance[randomEnemies], allLevels.gameObject.transform.GetChild(System.Convert.ToInt32(levelNo) - 1).gameObject.transform.Find("Enemies").gameObject.transform.GetChild(i).gameObject.transform.position, allLevels.gameObject.transform.GetChild(System.Convert.ToInt32(levelNo) - 1).gameObject.transform.Find("Enemies").gameObject.transform.GetChild(i).gameObject.transform.rotation);
+            levelResources.Add(enemy);
         }
         for (int i = 0; i < allLevels.gameObject.transform.GetChild(System.Convert.ToInt32(levelNo) - 1).gameObject.transform.Find("PickUp").gameObject.transform.Find("Health").gameObject.transform.childCount; i++)
         {
