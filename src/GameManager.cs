@@ -84,8 +84,8 @@ public class GameManager : MonoBehaviour
         // Enemy total counts both Enemies spawn points and MaleSoldierNPC_Walk children, e.g. 5 +
         // 3 shows "08".
         levelEnemyCount = allLevels.gameObject.transform.GetChild(System.Convert.ToInt32(levelNo) - 1).gameObject.transform.Find("Enemies").gameObject.transform.childCount;
-        int malenpccount = allLevels.gameObject.transform.GetChild(System.Convert.ToInt32(levelNo) - 1).gameObject.transform.Find("MaleSoldierNPC_Walk").gameObject.transform.childCount;
-        levelEnemyCount = levelEnemyCount + malenpccount;
+        int maleNpcCount = allLevels.gameObject.transform.GetChild(System.Convert.ToInt32(levelNo) - 1).gameObject.transform.Find("MaleSoldierNPC_Walk").gameObject.transform.childCount;
+        levelEnemyCount = levelEnemyCount + maleNpcCount;
         levelEnemyCountText.text = levelEnemyCount.ToString("00");
         // All layouts are hidden and only the chosen one re-enabled, so each layout must be a
         // direct child of allLevels in level order.
@@ -220,10 +220,10 @@ public class GameManager : MonoBehaviour
             GameObject destinationPoint = Instantiate(destinationPointRefrance, allLevels.gameObject.transform.GetChild(System.Convert.ToInt32(levelNo) - 1).gameObject.transform.Find("DestinationPoint").gameObject.transform.position, allLevels.gameObject.transform.GetChild(System.Convert.ToInt32(levelNo) - 1).gameObject.transform.Find("DestinationPoint").gameObject.transform.rotation);
             levelResources.Add(destinationPoint);
         }
-        string levelDecarationText = GameData.instance.getSelectedLevelInformation(System.Convert.ToInt32(levelNo) - 1).getLevelDescription();
+        string levelDescription = GameData.instance.getSelectedLevelInformation(System.Convert.ToInt32(levelNo) - 1).getLevelDescription();
         // Stops any typing still running before starting a fresh one.
         StopAllCoroutines();
-        printTextCoroutine = StartCoroutine(typeMyMessage(levelDecarationText));
+        printTextCoroutine = StartCoroutine(typeMyMessage(levelDescription));
         Constant.instance.openInsertOP(0);
         Constant.instance.openInsertOP(1);
     }
@@ -251,9 +251,9 @@ public class GameManager : MonoBehaviour
     public void ShowObjective()
     {
         levelObjective.gameObject.SetActive(true);
-        string levelDecarationText = GameData.instance.getSelectedLevelInformation(System.Convert.ToInt32(levelNo) - 1).getLevelDescription();
+        string levelDescription = GameData.instance.getSelectedLevelInformation(System.Convert.ToInt32(levelNo) - 1).getLevelDescription();
         StopCoroutine(printTextCoroutine);
-        printTextCoroutine = StartCoroutine(typeMyMessage(levelDecarationText));
+        printTextCoroutine = StartCoroutine(typeMyMessage(levelDescription));
     }
     void Update()
     {
