@@ -175,9 +175,6 @@ public class Menu : MonoBehaviour {
 		AsyncOperation operation = SceneManager.LoadSceneAsync(sceneName);
 		while (!operation.isDone) 
 		{
-			// Unity reports async progress only up to 0.9 before scene activation, so dividing by
-			// 0.9 maps it to 0..1.
-			float progress = Mathf.Clamp01(operation.progress / .9f);
 			// Moves 11 per frame until the load finishes. The slider's maxValue caps it.
 			slidermenu.value += 11f;
 			yield return null;
@@ -192,7 +189,7 @@ public class Menu : MonoBehaviour {
 		// children.
 		for(int i=0; i<levelScreenContent.transform.childCount; i++)
 		{
-			levelScreenContent.transform.GetChild(i).gameObject.gameObject.GetComponent<Button>().interactable = false;
+			levelScreenContent.transform.GetChild(i).gameObject.GetComponent<Button>().interactable = false;
 		}
 		for(int i=0; i<PlayerPrefs.GetInt(StaticKey.LevelCompleteByUser,0)+1; i++)
 		{
