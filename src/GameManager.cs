@@ -417,12 +417,12 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 0f;//游戏暂停，时间不走
         gameUi.gameObject.SetActive(false);
         PlayerUiDisable();
-        int nextLevelUnlock = System.Convert.ToInt32(levelNo);
+        int completedLevelNo = System.Convert.ToInt32(levelNo);
         // Progress is saved only when a further level exists; the stored value is the highest
         // level completed so far.
-        if (nextLevelUnlock + 1 <= allLevels.gameObject.transform.childCount)
+        if (completedLevelNo + 1 <= allLevels.gameObject.transform.childCount)
         {
-            PlayerPrefs.SetInt(StaticKey.LevelCompleteByUser, Mathf.Max(System.Convert.ToInt32(levelNo), PlayerPrefs.GetInt(StaticKey.LevelCompleteByUser, 0)));
+            PlayerPrefs.SetInt(StaticKey.LevelCompleteByUser, Mathf.Max(completedLevelNo, PlayerPrefs.GetInt(StaticKey.LevelCompleteByUser, 0)));
         }
         levelCompleteScreen.gameObject.SetActive(true);
     }
