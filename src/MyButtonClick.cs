@@ -4,7 +4,6 @@ using UnityEngine.SceneManagement;
 
 public class MyButtonClick : MonoBehaviour
 {
-    static UnityEngine.Events.UnityAction el=null;
     // Use this for initialization
     void Start()
     {
